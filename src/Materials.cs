@@ -4,11 +4,9 @@ using UnityEngine.SceneManagement;
 public class Materials : MonoBehaviour
 {
     public GameObject Player;
-    /// <summary>
-    /// The material argument is not applied; the call only logs.
-    /// </summary>
     public void playerchangeColor(Material mat)
     {
+        Player.GetComponent<Renderer>().material = mat;
         Debug.Log("PlayerMat has been changed");
     }
 }

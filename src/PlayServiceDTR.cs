@@ -26,9 +26,11 @@ public class PlayServiceDTR : MonoBehaviour
         PlayGamesPlatform.Activate();
 
         LogIn();
+    }
 
-        // Achievements fire only when the score is exactly one of these values at Start, truncated
-        // to an int.
+    void Update()
+    {
+        // Checked every frame, so each achievement fires while the score stands at its value.
         switch((int)FindObjectOfType<Difficulty>().score)
         {
             case 50:

@@ -5,9 +5,8 @@ public class Rate : MonoBehaviour
 {
     public GameObject menuUI;
     public Button play;
-    void Start()
+    void Update()
     {
-        // Runs once at Start, so the button is only read on the first frame.
         if (Input.GetButtonDown("Rate"))
         {
             rater();
