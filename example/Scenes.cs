@@ -35,7 +35,7 @@ public static class Scenes
 
     static void MainMenu()
     {
-        GameObject menuPanel = Panel("Menu");
+        GameObject menuPanel = Panel("Main menu");
         Rate rate = Script<Rate>();
         rate.menuUI = menuPanel;
         rate.play = Button("Tap", rate.playButton);
