@@ -77,14 +77,14 @@ public class TileManager : MonoBehaviour
         }
 
         //distance play range
-        while((FindObjectOfType<Difficulty>().score) < 20.0f && randomIndex >= 6)
+        while((FindObjectOfType<Difficulty>().score) < 20.0f && (randomIndex >= 6 || randomIndex == lastPrefabIndex))
         {
             randomIndex = Random.Range(0, tilePrefabs.Length);
         }
 
         // Between 20 and 40 prefabs 0 to 13 are used; a score of exactly 20 or 40 skips both
         // limits.
-        while((FindObjectOfType<Difficulty>().score) > 20.0f && (FindObjectOfType<Difficulty>().score) < 40.0f && randomIndex >= 14)
+        while((FindObjectOfType<Difficulty>().score) > 20.0f && (FindObjectOfType<Difficulty>().score) < 40.0f && (randomIndex >= 14 || randomIndex == lastPrefabIndex))
         {
             randomIndex = Random.Range(0, tilePrefabs.Length);
         }
