@@ -20,20 +20,32 @@ namespace UnityEngine
             return objects.FindAll(o => o.activeInHierarchy);
         }
 
-        static List<MonoBehaviour> Running()
+        static List<MonoBehaviour> Behaviours()
         {
             List<MonoBehaviour> all = new List<MonoBehaviour>();
             foreach (GameObject go in Live())
             {
                 foreach (Component c in go.components)
                 {
-                    if (c is MonoBehaviour b && b.enabled && b.started)
+                    if (c is MonoBehaviour b)
                     {
                         all.Add(b);
                     }
                 }
             }
             return all;
+        }
+
+        // Sends the message to each started behaviour that is still enabled on a live object when its turn comes.
+        static void Broadcast(string message)
+        {
+            foreach (MonoBehaviour b in Behaviours().FindAll(b => b.started))
+            {
+                if (b.enabled && b.gameObject.activeInHierarchy)
+                {
+                    Send(b, message);
+                }
+            }
         }
 
         public static void Frame(Action onUpdate = null)
@@ -43,23 +55,11 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             if (Time.timeScale > 0)
             {
-                foreach (MonoBehaviour b in Running())
-                {
-                    if (b.enabled && b.gameObject.activeInHierarchy)
-                    {
-                        Send(b, "FixedUpdate");
-                    }
-                }
+                Broadcast("FixedUpdate");
                 Physics.Step(Time.deltaTime);
             }
             onUpdate?.Invoke();
-            foreach (MonoBehaviour b in Running())
-            {
-                if (b.enabled && b.gameObject.activeInHierarchy)
-                {
-                    Send(b, "Update");
-                }
-            }
+            Broadcast("Update");
             foreach (var call in invokes.FindAll(i => i.due <= Time.time))
             {
                 invokes.Remove(call);
@@ -101,17 +101,7 @@ namespace UnityEngine
 
         static void StartNew()
         {
-            List<MonoBehaviour> fresh = new List<MonoBehaviour>();
-            foreach (GameObject go in Live())
-            {
-                foreach (Component c in go.components)
-                {
-                    if (c is MonoBehaviour b && !b.started)
-                    {
-                        fresh.Add(b);
-                    }
-                }
-            }
+            List<MonoBehaviour> fresh = Behaviours().FindAll(b => !b.started);
             foreach (MonoBehaviour b in fresh.FindAll(b => !b.awoken))
             {
                 b.awoken = true;

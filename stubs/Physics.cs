@@ -124,6 +124,7 @@ namespace UnityEngine
             {
                 c.Fit(false);
             }
+            HashSet<Collider> moving = new HashSet<Collider>();
             foreach (GameObject go in Engine.Live())
             {
                 Rigidbody rb = go.GetComponent<Rigidbody>();
@@ -136,7 +137,12 @@ namespace UnityEngine
                 rb.velocity *= Math.Max(0, 1 - rb.drag * dt);
                 rb.angularVelocity *= Math.Max(0, 1 - rb.angularDrag * dt);
                 rb.position += rb.velocity * dt;
-                go.GetComponent<Collider>()?.Fit(true);
+                Collider own = go.GetComponent<Collider>();
+                if (own != null)
+                {
+                    own.Fit(true);
+                    moving.Add(own);
+                }
             }
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
@@ -144,8 +150,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    bool moving = a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null;
-                    if (moving && a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z)
+                    if ((moving.Contains(a) || moving.Contains(b)) && a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z)
                     {
                         now.Add((a, b));
                         if (!touching.Contains((a, b)))
