@@ -8,10 +8,10 @@ public class LockConstraint : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Captures the resting height and z rotation component so FixedUpdate can restore them on
+        // Captures the resting height and z rotation angle so FixedUpdate can restore them on
         // the track.
         originalY = rb.position.y;
-        originalRotation = rb.rotation.z;
+        originalRotation = rb.rotation.eulerAngles.z;
     }
 
     // Update is called once per frame
@@ -37,7 +37,7 @@ public class LockConstraint : MonoBehaviour
         if(posx < 7.6 && posx > -7.8)
         {
             v.y = originalY;
-            r.z = originalRotation;
+            r.eulerAngles = new Vector3(r.eulerAngles.x, r.eulerAngles.y, originalRotation);
             rb.transform.position = v;
             rb.transform.rotation = r;
             rb.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationY;

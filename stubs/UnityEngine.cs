@@ -261,6 +261,34 @@ namespace UnityEngine
         public float x, y, z, w;
 
         public static Quaternion identity = new Quaternion { w = 1 };
+
+        // In degrees, turned about z, then x, then y, as the engine reads them.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                float ex = MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1));
+                float ey = MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                float ez = MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+            }
+            set
+            {
+                float cx = MathF.Cos(value.x * MathF.PI / 360), sx = MathF.Sin(value.x * MathF.PI / 360);
+                float cy = MathF.Cos(value.y * MathF.PI / 360), sy = MathF.Sin(value.y * MathF.PI / 360);
+                float cz = MathF.Cos(value.z * MathF.PI / 360), sz = MathF.Sin(value.z * MathF.PI / 360);
+                x = cy * sx * cz + sy * cx * sz;
+                y = sy * cx * cz - cy * sx * sz;
+                z = cy * cx * sz - sy * sx * cz;
+                w = cy * cx * cz + sy * sx * sz;
+            }
+        }
+
+        static float Degrees(float radians)
+        {
+            float degrees = radians * 180 / MathF.PI;
+            return degrees < 0 ? degrees + 360 : degrees;
+        }
     }
 
     public static class PlayerPrefs

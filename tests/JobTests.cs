@@ -67,6 +67,13 @@ public class JobTests : Playing
         Play(null, "touch 1000 2");
         Assert.Equal(8, cube.velocity.x, 3);
         Assert.Equal(1, cube.position.y);
+        Quaternion tilted = Quaternion.identity, upright = Quaternion.identity;
+        tilted.eulerAngles = new Vector3(10, 30, 20);
+        upright.eulerAngles = new Vector3(10, 30, 0);
+        cube.rotation = tilted;
+        Play(null, "wait 1");
+        Quaternion held = cube.rotation;
+        Assert.Equal(1, upright.x * held.x + upright.y * held.y + upright.z * held.z + upright.w * held.w, 4);
         Assert.Equal(cube.position + new Vector3(0, 2, -6), Find("Main Camera").transform.position);
         Assert.True(Find("Cylinder").transform.position.z < 120);
         string shown = Play(null, "wait 80", "show");
