@@ -40,7 +40,7 @@ public class LockConstraint : MonoBehaviour
             r.eulerAngles = new Vector3(r.eulerAngles.x, r.eulerAngles.y, originalRotation);
             rb.transform.position = v;
             rb.transform.rotation = r;
-            rb.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationY;
+            rb.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationZ;
         }
     }
 }

@@ -16,7 +16,8 @@ namespace UnityEngine
     {
         None = 0,
         FreezePositionY = 4,
-        FreezeRotationY = 32
+        FreezeRotationY = 32,
+        FreezeRotationZ = 64
     }
 
     public class Rigidbody : Component
