@@ -25,10 +25,11 @@ public class Difficulty : MonoBehaviour
     int difficultyLevel = 1;
     int maxDifficultyLevel = 10;
     int scoreToNextLevel = 25;
+    float startHighscore;
 
     void Start()
     {
-
+        startHighscore = PlayerPrefs.GetFloat("Highscore");
     }
 
     void Update()
@@ -64,37 +65,35 @@ public class Difficulty : MonoBehaviour
 
         if (RestartUI.active == true)
         {
-            // Medal checks run before the highscore update below, so they compare against the old
-            // best; a score of 120 after a best of 40 unlocks silver but not bronze.
-            if (score >= 50 && score < 100 && PlayerPrefs.GetFloat("Highscore") < 50  )
+            // Medal checks compare against the best this run started with, not one saved while
+            // paused; a score of 120 after a best of 40 unlocks silver but not bronze.
+            if (score >= 50 && score < 100 && startHighscore < 50  )
             {
                 bronze();
             }
 
-            if (score >= 100 && score < 150 && PlayerPrefs.GetFloat("Highscore") < 100  )
+            if (score >= 100 && score < 150 && startHighscore < 100  )
             {
                 silver();
             }
 
-            if (score >= 150 && score < 250 && PlayerPrefs.GetFloat("Highscore") < 150)
+            if (score >= 150 && score < 250 && startHighscore < 150)
             {
                 gold();
             }
 
-            if (score >= 250 && score < 500 && PlayerPrefs.GetFloat("Highscore") < 250)
+            if (score >= 250 && score < 500 && startHighscore < 250)
             {
                 flame();
             }
 
-            if (score >= 500 && PlayerPrefs.GetFloat("Highscore") < 500)
+            if (score >= 500 && startHighscore < 500)
             {
                 blueFlame();
             }
 
 
-            // Updating here makes later frames see score equal to the highscore, so the medal
-            // checks stop firing.
-            if (score > PlayerPrefs.GetFloat("Highscore") && score> 0)
+            if (score > startHighscore && score> 0)
             {
                 PlayerPrefs.SetFloat("Highscore", score);
                 highscoreUI.active = true;
