@@ -9,9 +9,9 @@ public class AdManager : MonoBehaviour
     /// Static counters survive scene reloads, so they count attempts across restarts within one
     /// run.
     /// </summary>
-    static int loadCount = 1;
-    static public int loadCount2 = 1;
-    static public int loadCount3 = 1;
+    static int levelLoadCount = 1;
+    static public int attemptCount = 1;
+    static public int endlessLoadCount = 1;
 
     public GameObject pauseMenuUI;
     public static bool GameIsPaused = false;
@@ -28,15 +28,15 @@ public class AdManager : MonoBehaviour
     }
     void Start()
     {
-        attempts.text = "Attempts: " + loadCount2;
-        attempts2.text = "ATTEMPTS TAKEN: " + loadCount2;
+        attempts.text = "Attempts: " + attemptCount;
+        attempts2.text = "ATTEMPTS TAKEN: " + attemptCount;
         // Level ad needs more than 13 loads and over 35 seconds since launch; the != 1 test never
         // changes the outcome.
-        if (loadCount > 13 && loadCount != 1 && Time.time > 35)
+        if (levelLoadCount > 13 && levelLoadCount != 1 && Time.time > 35)
         {
             ShowAd();
         }
-        if(loadCount3 > 8 && loadCount3 != 1 && Time.time > 35)
+        if(endlessLoadCount > 8 && endlessLoadCount != 1 && Time.time > 35)
         {
             ShowAdEndless();
         }
@@ -44,18 +44,18 @@ public class AdManager : MonoBehaviour
         // increment.
         if(SceneManager.GetActiveScene().name == "Endless")
         {
-            loadCount3++;
+            endlessLoadCount++;
             
         }
         else
         {
-            loadCount++;
+            levelLoadCount++;
         }
 
-        loadCount2++;
+        attemptCount++;
     
       
-        Debug.Log(loadCount2);
+        Debug.Log(attemptCount);
 
         
         
@@ -69,7 +69,7 @@ public class AdManager : MonoBehaviour
             Advertisement.Show();
         }
         // Reset even when no ad was ready, so the next ad waits for another full cycle.
-        loadCount = 0;
+        levelLoadCount = 0;
     
         
     }
@@ -80,7 +80,7 @@ public class AdManager : MonoBehaviour
             Pause();
             Advertisement.Show();
         }
-        loadCount3 = 0;
+        endlessLoadCount = 0;
     }
     public void Pause()
     {

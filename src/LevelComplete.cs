@@ -10,7 +10,7 @@ public class LevelComplete : MonoBehaviour
     /// </summary>
     public void LoadNextLevel()
     {
-        AdManager.loadCount2 = 1;
+        AdManager.attemptCount = 1;
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         // Restores time frozen by Freeze so the loaded level runs.
         Time.timeScale = 1f;
@@ -19,13 +19,13 @@ public class LevelComplete : MonoBehaviour
     public void start()
     {
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex+1);
-        AdManager.loadCount2 = 1;
+        AdManager.attemptCount = 1;
     }
 
     public void Redo()
     {
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
-        AdManager.loadCount2 = 1;
+        AdManager.attemptCount = 1;
         Time.timeScale = 1f;
     }
 }

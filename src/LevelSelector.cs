@@ -314,6 +314,6 @@ public class LevelSelector : MonoBehaviour
         SceneManager.LoadScene(levelName);
         // Runs after LoadScene is called; the scene switch takes effect at the end of the frame,
         // so this line still executes.
-        AdManager.loadCount2 = 1;
+        AdManager.attemptCount = 1;
     }
 }

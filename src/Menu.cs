@@ -8,7 +8,7 @@ public class Menu : MonoBehaviour
     {
         // Relies on build order: the next scene must follow this one in the build settings.
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
-        AdManager.loadCount2 = 1;
+        AdManager.attemptCount = 1;
     }
 
     /// <summary>
@@ -18,7 +18,7 @@ public class Menu : MonoBehaviour
     public static void Redo()
     {
        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
-        AdManager.loadCount2 = 1;
+        AdManager.attemptCount = 1;
     }
 
     public void infoActive()

@@ -7,6 +7,6 @@ public class PlayButton : MonoBehaviour
     {
         // Loads whichever scene follows this one in the build settings.
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
-        AdManager.loadCount2 = 1;
+        AdManager.attemptCount = 1;
     }
 }

@@ -15,10 +15,10 @@ public class JobTests : Playing
         Assert.Contains("Buttons: Tap (locked)", shown);
         Assert.False(Find("Tap").GetComponent<Image>().enabled);
         Assert.Contains("Panels: Main menu\n", Play(null, "click Close", "show"));
-        AdManager.loadCount2 = 4;
+        AdManager.attemptCount = 4;
         Play(null, "click Play");
         Assert.Equal("Level Select1", Scene);
-        Assert.Equal(1, AdManager.loadCount2);
+        Assert.Equal(1, AdManager.attemptCount);
         Play("main2", "click Tap", "click Skins");
         Assert.Equal("Collection", Scene);
     }
@@ -50,7 +50,7 @@ public class JobTests : Playing
         string shown = Play("Level Select1", "show", "click Level 4");
         Assert.Contains("Level 3, Level 4 (locked)", shown);
         Assert.Contains("Can't click 'Level 4': locked", shown);
-        AdManager.loadCount2 = 4;
+        AdManager.attemptCount = 4;
         Assert.Contains("'Attempts: 1'", Play(null, "click Level 3", "show"));
         Assert.Equal("Level 3", Scene);
     }

@@ -19,8 +19,8 @@ public abstract class Playing
     protected Playing()
     {
         PlayerPrefs.DeleteAll();
-        typeof(AdManager).GetField("loadCount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1);
-        AdManager.loadCount2 = AdManager.loadCount3 = 1;
+        typeof(AdManager).GetField("levelLoadCount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1);
+        AdManager.attemptCount = AdManager.endlessLoadCount = 1;
         PlayGamesPlatform.Instance = null;
         Console.SetOut(output);
     }
