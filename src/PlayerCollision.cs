@@ -39,10 +39,9 @@ public class PlayerCollision : MonoBehaviour
         if(collisionInfo.collider.tag == "Obstacle")
         {
             RestartUI.SetActive(true);
-            Collider col = collisionInfo.collider;
             // Repaints the obstacle that was hit; this changes the shared material asset, so every
             // obstacle using it changes too.
-            col.GetComponent<Renderer>().sharedMaterial = mat;
+            collisionInfo.collider.GetComponent<Renderer>().sharedMaterial = mat;
             movement.enabled = false;
             // The player is hidden before the pieces spawn so its collider does not push them
             // apart.

@@ -49,7 +49,7 @@ public class TileManager : MonoBehaviour
     /// </summary>
     void SpawnTile(int prefabIndex = -1)
     {
-        GameObject go = Instantiate(tilePrefabs[RandomPrefabIndex()]) as GameObject;
+        GameObject go = Instantiate(tilePrefabs[RandomPrefabIndex()]);
         go.transform.SetParent(transform);
         go.transform.position = Vector3.forward * spawnZ;
         spawnZ += tileLength;
