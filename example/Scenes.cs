@@ -196,9 +196,9 @@ public static class Scenes
     {
         LevelSelector selector = Script<LevelSelector>();
         selector.levelButtons = new Button[0];
-        selector.skinButtons = new Button[13];
-        selector.medalTexts = new Text[13];
-        for (int i = 0; i < 13; i++)
+        selector.skinButtons = new Button[Skins.Length];
+        selector.medalTexts = new Text[Skins.Length];
+        for (int i = 0; i < Skins.Length; i++)
         {
             string skin = Skins[i];
             Action choose = (Action)typeof(LevelSelector).GetMethod(skin + "Text").CreateDelegate(typeof(Action), selector);
